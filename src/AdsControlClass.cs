@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AdsControlClass : MonoBehaviour
+{
+    public virtual void IAPRemoveAds()
+    {
+    }
+}
