@@ -38,6 +38,7 @@ public class AdmobBannerManager : Banner_AdClass
         if (Bottom_AdmobBanner_ad == null)
         {
             Bottom_AdmobBanner_ad = new BannerView(AdsId, AdSize.SmartBanner, AdPosition.Bottom);
+            AddEvent();
             // Create an empty ad request.
 
             AdRequest request;
@@ -141,7 +142,7 @@ public class AdmobBannerManager : Banner_AdClass
     public void AddEvent()
     {
         // Called when the ad is closed.
-        Bottom_AdmobBanner_ad.OnAdClosed += OnAdLoaded;
+        Bottom_AdmobBanner_ad.OnAdClosed += OnAdClosed;
 
         // Called when an ad request failed to load.
         Bottom_AdmobBanner_ad.OnAdFailedToLoad += OnAdFailedToLoad;

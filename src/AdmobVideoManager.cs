@@ -22,11 +22,12 @@ public class AdmobVideoManager : Video_AdClass
         string App_ID = "YOUR_ADMOB_APP_ID";
         App_ID = "YOUR_ADMOB_APP_ID";
         // The SDK is initialized before the shared rewarded instance is taken and its events are
-        // attached.
+        // attached; then the first video is requested.
         MobileAds.Initialize(App_ID);
         AdmobReward_ad = RewardBasedVideoAd.Instance;
         AddEvent();
         print("Admob初始化");
+        LoadAd();
 
     }
 

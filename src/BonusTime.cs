@@ -52,6 +52,7 @@ public class BonusTime : MonoBehaviour
 		// Meter restarts at zero, so the slider shows empty once the round ends.
 		BonusValue = 0;
 		IsBonus = true;
+		Txt.gameObject.SetActive (true);
 		Timer_Display.Pause ();
 		Box_Control.SetBonusBoxs ();
 		timer = 10;
