@@ -74,9 +74,14 @@ namespace UnityEngine
                     _Action(b);
         }
 
+        // Each class's message methods are looked up once, not on every frame.
+        static readonly Dictionary<(Type, string), MethodInfo> Messages = new Dictionary<(Type, string), MethodInfo>();
+
         static void Call(MonoBehaviour _Behaviour, string _Message)
         {
-            MethodInfo m = _Behaviour.GetType().GetMethod(_Message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            var Key = (_Behaviour.GetType(), _Message);
+            if (!Messages.TryGetValue(Key, out MethodInfo m))
+                Messages[Key] = m = Key.Item1.GetMethod(_Message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             try { m?.Invoke(_Behaviour, null); }
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
