@@ -17,7 +17,11 @@ public class AdsClass : MonoBehaviour
 
     public virtual void Init()
     {
+#if UNITY_IOS
+        AdsId = Ios_AdId;
+#else
         AdsId = Android_AdId;
+#endif
         // Requires a GameObject named "TT" with a TextMesh in the scene.
         TT = GameObject.Find("TT").GetComponent<TextMesh>();
         print("m_AdsId:" + AdsId + "__:" + gameObject.name);

@@ -394,7 +394,7 @@ public class BoxControl : MonoBehaviour
 	{
 		if (NextBox == null) 
 		{
-			print (""+"NextBox:"+NextBox == null);
+			print (""+"NextBox:"+(NextBox == null));
 			return;
 		}
 		// Everything from NextBox upward falls together as GroupA.

@@ -27,13 +27,13 @@ public class GameOver : MonoBehaviour {
 		yield return new WaitForSeconds (1);
 		TimeOutObj.SetActive (false);
 		ResultObj.SetActive (true);
-		// All three references are looked up together on first use.
+		// Local_Data may be set in the inspector; the other two are always looked up.
 		if (Local_Data == null) 
 		{
 			Local_Data = FindObjectOfType<LocalData>();
-			GPG_Control =FindObjectOfType<GPGControl >();
-			SE =FindObjectOfType<SEControl >();
 		}
+		GPG_Control =FindObjectOfType<GPGControl >();
+		SE =FindObjectOfType<SEControl >();
 		bool  IsBuff =PlayerPrefs.GetInt ("IsBuff") == 1; 
 		gameObject.SetActive (true);
 		Score_Display.ShowOverScore ();

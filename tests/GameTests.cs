@@ -165,6 +165,8 @@ public class GameTests
     {
         Engine.LoadNow("Play");
         Find<TimerDisplay>().TimeLimit = 1;
+        // As if set in the inspector: the leaderboard and sounds must still be found.
+        Find<PlayerControl>().Game_Over.Local_Data = Find<LocalData>();
         Engine.Run(0.1f);
         Find<ScoreDisplay>().AddScore(250);
         Engine.Run(1);
