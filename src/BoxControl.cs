@@ -185,9 +185,8 @@ public class BoxControl : MonoBehaviour
 		//設定每個方塊的上一個與下一個
 		for (int i = 0; i < Box_List.Count; i++) 
 		{
-			int Inedx = i;
-			Box_List [i].Index = Inedx;
-			Box_List [i].gameObject.name = "Box_"+Inedx;
+			Box_List [i].Index = i;
+			Box_List [i].gameObject.name = "Box_"+i;
 			if (i == 0) 
 			{
 				// The bottom box has no LastBox and the top box has no NextBox.
@@ -394,7 +393,7 @@ public class BoxControl : MonoBehaviour
 	{
 		if (NextBox == null) 
 		{
-			print (""+"NextBox:"+(NextBox == null));
+			print ("NextBox:"+(NextBox == null));
 			return;
 		}
 		// Everything from NextBox upward falls together as GroupA.
@@ -408,7 +407,7 @@ public class BoxControl : MonoBehaviour
 	{
 		if (LastBox == null) 
 		{
-			print (""+"LastBox:"+LastBox == null);
+			print ("LastBox:"+LastBox == null);
 			return;
 		}
 		for (int i = LastBox.Index; i > -1 ; i--) 
