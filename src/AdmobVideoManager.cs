@@ -20,7 +20,6 @@ public class AdmobVideoManager : Video_AdClass
     {
         base.Init();
         string App_ID = "YOUR_ADMOB_APP_ID";
-        App_ID = "YOUR_ADMOB_APP_ID";
         // The SDK is initialized before the shared rewarded instance is taken and its events are
         // attached; then the first video is requested.
         MobileAds.Initialize(App_ID);
@@ -103,14 +102,12 @@ public class AdmobVideoManager : Video_AdClass
 
     public void AddEvent()
     {
-        RewardBasedVideoAd ad = AdmobReward_ad;
-
         // Called when an ad request has successfully loaded.
-        ad.OnAdLoaded += OnAdLoaded;
-        ad.OnAdOpening += OnAdOpening;
-        ad.OnAdCompleted += OnAdCompleted;
-        ad.OnAdFailedToLoad += OnAdFailedToLoad;
-        ad.OnAdClosed += OnAdClosed;
+        AdmobReward_ad.OnAdLoaded += OnAdLoaded;
+        AdmobReward_ad.OnAdOpening += OnAdOpening;
+        AdmobReward_ad.OnAdCompleted += OnAdCompleted;
+        AdmobReward_ad.OnAdFailedToLoad += OnAdFailedToLoad;
+        AdmobReward_ad.OnAdClosed += OnAdClosed;
     }
 
     #region Admob Ad Events
