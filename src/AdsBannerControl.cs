@@ -66,10 +66,7 @@ public class AdsBannerControl : AdsControlClass
             print("已經移除廣告，直接執行獎勵");
             if (_Action != null)
             {
-                UnityEngine.Events.UnityEvent Event_Temp = new UnityEngine.Events.UnityEvent();
-                Event_Temp.AddListener(_Action);
-                Event_Temp.Invoke();
-                Event_Temp.RemoveAllListeners(); 
+                _Action();
             }
         }
 
